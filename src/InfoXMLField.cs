@@ -1,0 +1,5 @@
+public class InfoXMLField
+{
+    public string infoTextID;
+    public string infoText;
+}

@@ -1,0 +1,5 @@
+public class NameXMLField
+{
+    public string nameTextID;
+    public string nameText;
+}

@@ -1,0 +1,5 @@
+public class RecTalk
+{
+    public string talkID;
+    public string talkText;
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+using UnityEngine;
+public class ResourceBridge : MonoBehaviour
+{
+    public List<AudioClip> soundList = new List<AudioClip>();
+}

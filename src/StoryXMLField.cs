@@ -1,0 +1,5 @@
+public class StoryXMLField
+{
+    public string StoryTextID;
+    public string StoryText;
+}

@@ -1,0 +1,7 @@
+public class itemStat
+{
+    public string id;
+    public string spriteName;
+    public string power;
+    public string area;
+}

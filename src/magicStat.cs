@@ -1,0 +1,6 @@
+public class magicStat
+{
+    public string ID;
+    public string power;
+    public string needMp;
+}
