@@ -2092,9 +2092,8 @@ public class DataSet : MonoBehaviour
         bool flag = false;
         if (num == 206)
         {
-            // Text 206 takes text 222 in place of "#story", and is found by list position, not by
-            // ID.
-            text = this.infoText[206].Replace("#story", this.GetInfoText(222));
+            // Text 206 takes text 222 in place of "#story", and is found by its ID like the rest.
+            text = this.infoText[this.infoTextID.IndexOf(206)].Replace("#story", this.GetInfoText(222));
             flag = true;
         }
         if (!flag)
