@@ -586,7 +586,10 @@ public class DataSet : MonoBehaviour
         {
             this.simpleQuestList = this.ParseToStringList(array[79]);
         }
-        this.homeOutHistoryTime = int.Parse(array[80]);
+        if (array.Length > 80)
+        {
+            this.homeOutHistoryTime = int.Parse(array[80]);
+        }
         if (array.Length > 81)
         {
             this.tutoWindowList = this.ParseToStringList(array[81]);
@@ -1658,7 +1661,6 @@ public class DataSet : MonoBehaviour
             {
                 this.myBGM.loop = true;
             }
-            this.myBGM.loop = true;
             this.volumeDown = false;
             this.myBGM.volume = 1f;
             this.pastBGM = this.nowBGM;
@@ -2655,7 +2657,7 @@ public class DataSet : MonoBehaviour
     }
     /// <summary>
     /// Each copy gets the next free number. Example: with "fire+0" and "fire+1" present, adding 2
-    /// gives "fire+2" and "fire+4", because i is added to an already increased base.
+    /// gives "fire+2" and "fire+3".
     /// </summary>
     public void AddMagic(string id, int count)
     {
@@ -2676,7 +2678,7 @@ public class DataSet : MonoBehaviour
                     }
                 }
             }
-            this.magicList.Add(id + "+" + (num + i).ToString());
+            this.magicList.Add(id + "+" + num.ToString());
         }
     }
     /// <summary>
