@@ -114,6 +114,7 @@ public static class Host
         if (sceneName.Contains("WitchHouse"))
         {
             new GameObject("homeUI").AddComponent<HomeController>();
+            new GameObject("enterPoint").transform.position = new Vector3(10f, 0f, 40f);
         }
         return GameObject.Find("SystemManager").GetComponent<DataSet>();
     }

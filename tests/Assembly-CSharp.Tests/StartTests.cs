@@ -61,12 +61,21 @@ public class StartTests
     }
 
     [Fact]
-    public void RidingDollIsMountedInTheFieldAndDroppedAtHome()
+    public void WarpRidingDollAndTheWalkHome()
     {
-        DataSet ds = Game.Start(delegate (DataSet d) { d.ridingMode = true; d.ridingDollName = "boar"; });
+        DataSet ds = Game.Start(delegate (DataSet d) { d.ridingMode = true; d.ridingDollName = "boar"; d.warped = true; });
         Assert.NotNull(ds.playerObj.transform.Find("boar"));
+        Assert.True(ds.playerObj.GetComponent<Animation>().IsPlaying("afterWarp"));
+        Assert.Equal("warpSound", ds.GetComponent<AudioSource>().oneShots[0].name);
+        Assert.True(GameObject.Find("warpEffect2"));
+        Assert.False(ds.warped);
 
-        DataSet home = Game.Start(delegate (DataSet d) { d.ridingMode = true; d.ridingDollName = "boar"; }, "WitchHouse");
+        DataSet home = Game.Start(delegate (DataSet d) { d.ridingMode = true; d.ridingDollName = "boar"; d.switchList[46] = true; }, "WitchHouse");
+        Assert.True(home.playerObj.GetComponent<Animation>().IsPlaying("run_step"));
+        Assert.InRange(home.playerObj.transform.position.z, 21f, 39f);
+        Engine.Run(2f);
+        Assert.Equal(new Vector3(10f, 0f, 20f), home.playerObj.transform.position);
+        Assert.True(home.playerObj.GetComponent<Animation>().IsPlaying("idle"));
         Assert.True(home.nowHome);
         Assert.False(home.ridingMode);
         Assert.Null(home.playerObj.transform.Find("boar"));
