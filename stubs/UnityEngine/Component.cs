@@ -58,7 +58,7 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine)
         {
-            Engine.StartCoroutine(this, routine);
+            Engine.StartCoroutine(routine);
         }
     }
 

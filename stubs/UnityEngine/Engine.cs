@@ -152,7 +152,7 @@ namespace UnityEngine
         /// <summary>
         /// Runs the routine to its first yield now; a yielded WWW holds it until the download is done.
         /// </summary>
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static void StartCoroutine(IEnumerator routine)
         {
             if (routine.MoveNext())
             {
