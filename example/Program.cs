@@ -26,9 +26,9 @@ public static class Host
         });
         Engine.Run(1f);
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
-        Console.WriteLine("map name: " + Host.Shown("mapNamePanel"));
+        Console.WriteLine("map name: " + (Host.Shown("mapNamePanel") ?? "(none)"));
         Console.WriteLine("day: " + (ds.ui.dayText ? ds.ui.dayText.text : "(home)") + ", sport times: " + (ds.ui.sportTimesText ? ds.ui.sportTimesText.text : "(home)"));
-        Console.WriteLine("info: " + Host.Shown("infoText") + ", notice: " + Host.Shown("newContentsText") + ", autosave notice: " + (GameObject.Find("autoSaveIcon") ? "shown" : "(none)"));
+        Console.WriteLine("info: " + (Host.Shown("infoText") ?? "(none)") + ", notice: " + (Host.Shown("newContentsText") ?? "(none)") + ", autosave notice: " + (GameObject.Find("autoSaveIcon") ? "shown" : "(none)"));
         AudioSource bgm = ds.transform.Find("BGM").GetComponent<AudioSource>();
         Console.WriteLine("music: " + (bgm.isPlaying ? bgm.clip.name : "(none)"));
         Console.WriteLine("player at " + ds.playerObj.transform.position + ", camera at " + GameObject.Find("mainCamera").transform.position);
@@ -37,7 +37,7 @@ public static class Host
         Console.WriteLine("autosave slot 1000: " + PlayerPrefs.GetString("diary_1000").Split('|').Length + " fields");
         Input.ReleaseKey(KeyCode.Escape);
         Engine.Run(0.1f);
-        Console.WriteLine("Escape: " + Host.Shown("questionPanel") + " (yes)");
+        Console.WriteLine("Escape: " + (Host.Shown("questionPanel") ?? "(none)") + " (yes)");
         ds.ui.AnswerQuestion(true);
         Engine.Run(0.1f);
         Console.WriteLine(Application.hasQuit ? "the game quit" : "the game is still running");
@@ -129,9 +129,12 @@ public static class Host
         return placeholder;
     }
 
-    private static string Shown(string objName)
+    /// <summary>
+    /// The text of the screen object with that name, or null when none is shown.
+    /// </summary>
+    public static string Shown(string objName)
     {
         GameObject shown = GameObject.Find(objName);
-        return shown ? shown.GetComponent<Text>().text : "(none)";
+        return shown ? shown.GetComponent<Text>().text : null;
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine (not rebuilt): scene objects with their components, found by name
 // and sent messages by method name.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 

@@ -16,10 +16,4 @@ public static class Game
         Engine.Run(0.5f);
         return ds;
     }
-
-    public static string Shown(string objName)
-    {
-        GameObject shown = GameObject.Find(objName);
-        return shown ? shown.GetComponent<UnityEngine.UI.Text>().text : null;
-    }
 }

@@ -40,7 +40,7 @@ public class RecordTests
     {
         DataSet ds = Game.Start();
         ds.AddEnemyInfo("slime");
-        Assert.Equal("A new enemy was added to the records.", Game.Shown("newContentsText"));
+        Assert.Equal("A new enemy was added to the records.", Host.Shown("newContentsText"));
         Assert.NotNull(GameObject.Find("newContentsText").transform.Find("icon_enemy"));
         Engine.Run(3.1f);
         ds.AddEnemyInfo("slime");

@@ -95,7 +95,7 @@ public class StartTests
         ds.eo.eventOperating = false;
         Input.ReleaseKey(KeyCode.Escape);
         Engine.Run(0.1f);
-        Assert.Equal("Quit the game?", Game.Shown("questionPanel"));
+        Assert.Equal("Quit the game?", Host.Shown("questionPanel"));
         ds.ui.AnswerQuestion(false);
         Assert.Empty(ds.ui.panelList);
         Assert.False(Application.hasQuit);

@@ -16,7 +16,7 @@ public class TimeTests
         Assert.Equal(250, ds.historyTime);
         Assert.Equal(1, ds.sportTimes);
         Assert.Equal(0, ds.homeOutHistoryTime);
-        Assert.Equal("You earned a sport point.", Game.Shown("infoText"));
+        Assert.Equal("You earned a sport point.", Host.Shown("infoText"));
         Assert.Equal("1", ds.ui.sportTimesText.text);
         ds.PlusHistoryTime(100);
         Assert.Equal(66, ds.GetSportTimePercent());
@@ -26,7 +26,7 @@ public class TimeTests
         ds.PlusHistoryTime(75);
         Assert.Equal(2, ds.sportTimes);
         Assert.Equal(25, ds.homeOutHistoryTime);
-        Assert.Null(Game.Shown("infoText"));
+        Assert.Null(Host.Shown("infoText"));
     }
 
     [Fact]
@@ -35,7 +35,7 @@ public class TimeTests
         DataSet ds = Game.Start();
         ds.AddDays(2);
         Assert.Equal(2, ds.days);
-        Assert.Equal("2 days have passed.", Game.Shown("infoText"));
+        Assert.Equal("2 days have passed.", Host.Shown("infoText"));
         Assert.Equal("Day 2", ds.ui.dayText.text);
         Assert.Equal("cloth+2", ds.myItemList[0]);
         ds.myItemList[0] = "cloth+29";
