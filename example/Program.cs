@@ -26,15 +26,21 @@ public static class Host
         });
         Engine.Run(1f);
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name);
-        Console.WriteLine("map name: " + (Host.Shown("mapNamePanel") ?? "(none)"));
-        Console.WriteLine("day: " + (ds.ui.dayText ? ds.ui.dayText.text : "(home)") + ", sport times: " + (ds.ui.sportTimesText ? ds.ui.sportTimesText.text : "(home)"));
-        Console.WriteLine("info: " + (Host.Shown("infoText") ?? "(none)") + ", notice: " + (Host.Shown("newContentsText") ?? "(none)") + ", autosave notice: " + (GameObject.Find("autoSaveIcon") ? "shown" : "(none)"));
+        if (!ds.titleMode)
+        {
+            Console.WriteLine("map name: " + (Host.Shown("mapNamePanel") ?? "(none)"));
+            Console.WriteLine("day: " + (ds.ui.dayText ? ds.ui.dayText.text : "(home)") + ", sport times: " + (ds.ui.sportTimesText ? ds.ui.sportTimesText.text : "(home)"));
+            Console.WriteLine("info: " + (Host.Shown("infoText") ?? "(none)") + ", notice: " + (Host.Shown("newContentsText") ?? "(none)") + ", autosave notice: " + (GameObject.Find("autoSaveIcon") ? "shown" : "(none)"));
+        }
         AudioSource bgm = ds.transform.Find("BGM").GetComponent<AudioSource>();
         Console.WriteLine("music: " + (bgm.isPlaying ? bgm.clip.name : "(none)"));
-        Console.WriteLine("player at " + ds.playerObj.transform.position + ", camera at " + GameObject.Find("mainCamera").transform.position);
-        List<string> members = ds.members.ConvertAll(delegate (GameObject m) { return m.name + " " + m.transform.position; });
-        Console.WriteLine("members: " + string.Join(", ", members));
-        Console.WriteLine("autosave slot 1000: " + PlayerPrefs.GetString("diary_1000").Split('|').Length + " fields");
+        if (!ds.titleMode)
+        {
+            Console.WriteLine("player at " + ds.playerObj.transform.position + ", camera at " + GameObject.Find("mainCamera").transform.position);
+            List<string> members = ds.members.ConvertAll(delegate (GameObject m) { return m.name + " " + m.transform.position; });
+            Console.WriteLine("members: " + string.Join(", ", members));
+            Console.WriteLine("autosave slot 1000: " + PlayerPrefs.GetString("diary_1000").Split('|').Length + " fields");
+        }
         Input.ReleaseKey(KeyCode.Escape);
         Engine.Run(0.1f);
         Console.WriteLine("Escape: " + (Host.Shown("questionPanel") ?? "(none)") + " (yes)");
@@ -102,6 +108,7 @@ public static class Host
         dataSet.def = new List<long> { 10L };
         dataSet.actPattern = new List<string> { "attack" };
         dataSet.listBGM = new string[] { "Village_Liat:BGM_Liat", "WitchHouse:BGM_AiruddyHouse", "Spring_Mari:BGM_Spring" };
+        dataSet.titleMode = sceneName == "Title";
         if (sceneValues != null)
         {
             sceneValues(dataSet);

@@ -2589,19 +2589,22 @@ public class DataSet : MonoBehaviour
         }
         base.Invoke("SetDataSettingOK", 0.2f);
         SceneStarter component = GameObject.Find("Canvas").GetComponent<SceneStarter>();
-        if (this.nowHome)
+        if (!this.titleMode)
         {
-            this.speedRateByDoll = 1f;
-            this.ridingMode = false;
-            this.ridingDollName = string.Empty;
-        }
-        else if (!component.hideRidingDoll)
-        {
-            this.playerObj.GetComponent<Player>().SetRidingDoll(false);
-        }
-        else
-        {
-            this.playerObj.GetComponent<Player>().SetOffRidingDoll(false);
+            if (this.nowHome)
+            {
+                this.speedRateByDoll = 1f;
+                this.ridingMode = false;
+                this.ridingDollName = string.Empty;
+            }
+            else if (!component.hideRidingDoll)
+            {
+                this.playerObj.GetComponent<Player>().SetRidingDoll(false);
+            }
+            else
+            {
+                this.playerObj.GetComponent<Player>().SetOffRidingDoll(false);
+            }
         }
     }
     private void SetDataSettingOK()

@@ -29,11 +29,19 @@ public class StartTests
         Assert.Null(GameObject.Find("trash"));
 
         System.Xml.XmlDocument texts = ds.dc_infoText;
-        DataSet title = Host.LoadScene("Title", delegate (DataSet d) { d.titleMode = true; });
+        DataSet title = Host.LoadScene("Title", null);
         Assert.NotSame(ds, title);
         Assert.False(ds);
         Assert.Same(texts, title.dc_infoText);
         Assert.Equal("SystemManager", title.name);
+        PlayerPrefs.DeleteAll();
+        Engine.Run(0.5f);
+        Assert.Null(title.playerObj);
+        Assert.Null(GameObject.Find("playerObj"));
+        Assert.False(PlayerPrefs.HasKey("diary_1000"));
+        Input.ReleaseKey(KeyCode.Escape);
+        Engine.Run(0.1f);
+        Assert.Equal("Quit the game?", Host.Shown("questionPanel"));
     }
 
     [Fact]
