@@ -132,11 +132,6 @@ namespace UnityEngine.AI
         public Vector3 destination;
         public bool hasPath;
 
-        public float remainingDistance
-        {
-            get { return this.hasPath ? (this.destination - this.transform.position).magnitude : 0f; }
-        }
-
         public bool SetDestination(Vector3 target)
         {
             this.destination = target;
