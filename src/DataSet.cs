@@ -3219,7 +3219,7 @@ public class DataSet : MonoBehaviour
         }
         // Each attack adds 0.6%. Example: base 200 with 10 attacks gives 200 + 12 = 212 before the
         // other rates.
-        long num2 = (long)((num + (float)(long)(0.006f * (float)this.attackCount * num)) * this.wolfPlusDefRate * this.CheckFirePendant());
+        long num2 = (long)((num + (float)(long)(0.006f * (float)this.attackCount * num)) * this.wolfPlusStrRate * this.CheckFirePendant());
         if (num2 < 0L)
         {
             num2 = 2147483647L;

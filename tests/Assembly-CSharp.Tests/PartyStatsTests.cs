@@ -55,6 +55,10 @@ public class PartyStatsTests
         Assert.Equal(10.5f, ds.GetWalkSpeed());
         ds.attackCount = 10;
         Assert.Equal(63L, ds.GetSTR());
+        ds.wolfPlusDefRate = 3f;
+        ds.wolfPlusStrRate = 2f;
+        Assert.Equal(126L, ds.GetSTR());
+        ds.wolfPlusStrRate = 1f;
         ds.strEffect_weapon = -0.5f;
         Assert.Equal(31L, ds.GetSTR());
     }
