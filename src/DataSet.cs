@@ -406,16 +406,16 @@ public class DataSet : MonoBehaviour
                 num2 = 7L;
                 break;
             case 4:
-                num2 = 16L + (long)((float)this.maxHp[0] * 0.02f);
+                num2 = 16L + (long)(this.maxHp[0] * 0.02f);
                 break;
             case 5:
-                num2 = 22L + (long)((float)this.maxHp[0] * 0.03f);
+                num2 = 22L + (long)(this.maxHp[0] * 0.03f);
                 break;
             case 6:
-                num2 = 25L + (long)((float)this.maxHp[0] * 0.04f);
+                num2 = 25L + (long)(this.maxHp[0] * 0.04f);
                 break;
             case 7:
-                num2 = 28L + (long)((float)this.maxHp[0] * 0.05f);
+                num2 = 28L + (long)(this.maxHp[0] * 0.05f);
                 break;
         }
         return num2;
@@ -465,7 +465,7 @@ public class DataSet : MonoBehaviour
         this.makingList = this.ParseToStringList(array[29]);
         this.weapon = array[30];
         this.playerObjName = array[31];
-        this.maxSoul = (float)int.Parse(array[33]);
+        this.maxSoul = int.Parse(array[33]);
         this.enemyListForInfo = this.ParseToStringList(array[34]);
         this.nowHomeName = array[35];
         this.nowUnderFloor = bool.Parse(array[36]);
@@ -682,7 +682,7 @@ public class DataSet : MonoBehaviour
     /// </summary>
     public int GetSportTimePercent()
     {
-        return Mathf.FloorToInt((float)this.homeOutHistoryTime / 150f * 100f);
+        return Mathf.FloorToInt(this.homeOutHistoryTime / 150f * 100f);
     }
     /// <summary>
     /// Each call adds at most 150. Switch 326 makes the time also count toward sport points, one
@@ -1545,7 +1545,7 @@ public class DataSet : MonoBehaviour
         }
         // Example: flat 100, SP 200, rate 0.5, second part power 1.2, slot 0: (100 + 100) * 1.2 *
         // 1.1 = 264.
-        long num11 = (long)((num3 + (float)this.GetSP() * num4) * num5 * num * num9 * num10);
+        long num11 = (long)((num3 + this.GetSP() * num4) * num5 * num * num9 * num10);
         long num12;
         if (id.Contains("thunder"))
         {
@@ -1930,8 +1930,7 @@ public class DataSet : MonoBehaviour
     private AudioSource myBGM;
     public void SetXMLFiles()
     {
-        List<InfoXMLField> infoXML;
-        infoXML = InfoXML.Read(Application.dataPath + "/Resources/XML/infoTextXML_" + this.language + ".xml");
+        List<InfoXMLField> infoXML = InfoXML.Read(Application.dataPath + "/Resources/XML/infoTextXML_" + this.language + ".xml");
         this.infoText.Clear();
         this.infoTextID.Clear();
         this.itemInfo = ItemIO.Read(Application.dataPath + "/Resources/XML/itemInfoXML.xml");
@@ -1957,8 +1956,7 @@ public class DataSet : MonoBehaviour
             this.infoText.Add(text2);
             this.infoTextID.Add(int.Parse(infoXML[i].infoTextID));
         }
-        List<RecTalk> talkList;
-        talkList = TalkIO.Read(Application.dataPath + "/Resources/XML/talkListXML_" + this.language + ".xml");
+        List<RecTalk> talkList = TalkIO.Read(Application.dataPath + "/Resources/XML/talkListXML_" + this.language + ".xml");
         this.talkList_text.Clear();
         this.talkList_id.Clear();
         for (int k = 0; k < talkList.Count; k++)
@@ -1987,8 +1985,7 @@ public class DataSet : MonoBehaviour
         this.magicStats = MagicIO.Read(Application.dataPath + "/Resources/XML/magicInfoXML.xml");
         this.magicNameStats = MagicNameIO.Read(Application.dataPath + "/Resources/XML/magicNameXML_" + this.language + ".xml");
         this.storyXML = StoryXML.Read(Application.dataPath + "/Resources/XML/storyTextXML_" + this.language + ".xml");
-        List<NameXMLField> nameList;
-        nameList = NameXML.Read(Application.dataPath + "/Resources/XML/nameListXML_" + this.language + ".xml");
+        List<NameXMLField> nameList = NameXML.Read(Application.dataPath + "/Resources/XML/nameListXML_" + this.language + ".xml");
         this.nameList_text.Clear();
         this.nameList_id.Clear();
         for (int m = 0; m < nameList.Count; m++)
@@ -2166,7 +2163,7 @@ public class DataSet : MonoBehaviour
             }
             return 0f;
         }
-        return (float)num;
+        return num;
     }
     public void AddDays(int num)
     {
@@ -2574,7 +2571,7 @@ public class DataSet : MonoBehaviour
                 {
                     name = "adrian4";
                 }
-                GameObject gameObject4 = UnityEngine.Object.Instantiate(Resources.Load("Character/" + name) as GameObject, this.playerObj.transform.position - this.playerObj.transform.forward * 3f * (float)j, this.playerObj.transform.rotation) as GameObject;
+                GameObject gameObject4 = UnityEngine.Object.Instantiate(Resources.Load("Character/" + name) as GameObject, this.playerObj.transform.position - this.playerObj.transform.forward * 3f * j, this.playerObj.transform.rotation);
                 gameObject4.name = this.memberNames[j];
                 this.members.Add(gameObject4);
             }
@@ -2742,7 +2739,7 @@ public class DataSet : MonoBehaviour
     }
     public long GetAverage()
     {
-        float num = (float)(this.maxHp[0] + this.maxMp[0] + this.sp[0] + this.str[0] + this.agt[0] + this.def[0]);
+        float num = this.maxHp[0] + this.maxMp[0] + this.sp[0] + this.str[0] + this.agt[0] + this.def[0];
         return (long)(num / 6f);
     }
     public string GetItemImageNameByID(string targetID)
@@ -3182,11 +3179,11 @@ public class DataSet : MonoBehaviour
     /// </summary>
     public long GetSP()
     {
-        long num = (long)((float)this.sp[0] + ((float)this.spPointByItem_rate + this.spEffect_lala));
-        long num2 = (long)((float)num * this.spEffect_weapon * this.CheckFirePendant());
+        long num = (long)(this.sp[0] + (this.spPointByItem_rate + this.spEffect_lala));
+        long num2 = (long)(num * this.spEffect_weapon * this.CheckFirePendant());
         if (num2 < 0L)
         {
-            num2 = 2147483647L;
+            num2 = int.MaxValue;
         }
         return num2;
     }
@@ -3200,7 +3197,7 @@ public class DataSet : MonoBehaviour
     private float CheckFirePendant()
     {
         float result = 1f;
-        if (this.firePendant && (float)this.hp[0] <= (float)this.maxHp[0] * 0.3f)
+        if (this.firePendant && this.hp[0] <= this.maxHp[0] * 0.3f)
         {
             result = 2f;
         }
@@ -3211,36 +3208,36 @@ public class DataSet : MonoBehaviour
         float num = 0f;
         if (this.strEffect_weapon < 0f)
         {
-            num = (float)this.strPoint_weapon + (float)this.str[0] * (1f + this.strEffect_lala) + (float)this.strPointByItem_rate - this.strEffect_weapon;
+            num = this.strPoint_weapon + this.str[0] * (1f + this.strEffect_lala) + this.strPointByItem_rate - this.strEffect_weapon;
         }
         else
         {
-            num = ((float)this.strPoint_weapon + (float)this.str[0] * (1f + this.strEffect_lala) + (float)this.strPointByItem_rate) * (this.strEffect_weapon + this.strEffect_weapon_plusRate);
+            num = (this.strPoint_weapon + this.str[0] * (1f + this.strEffect_lala) + this.strPointByItem_rate) * (this.strEffect_weapon + this.strEffect_weapon_plusRate);
         }
         // Each attack adds 0.6%. Example: base 200 with 10 attacks gives 200 + 12 = 212 before the
         // other rates.
-        long num2 = (long)((num + (float)(long)(0.006f * (float)this.attackCount * num)) * this.wolfPlusStrRate * this.CheckFirePendant());
+        long num2 = (long)((num + (long)(0.006f * this.attackCount * num)) * this.wolfPlusStrRate * this.CheckFirePendant());
         if (num2 < 0L)
         {
-            num2 = 2147483647L;
+            num2 = int.MaxValue;
         }
         return num2;
     }
     public long GetAgt(int num)
     {
-        long num2 = (long)(((float)this.agt[num] * (1f + this.agtEffect_lala) * this.wolfPlusAgtRate * this.weaponAgtRate + (float)this.agtIntByPendant + (float)this.agtIntByRiding) * this.agtRateByPendant);
+        long num2 = (long)((this.agt[num] * (1f + this.agtEffect_lala) * this.wolfPlusAgtRate * this.weaponAgtRate + this.agtIntByPendant + this.agtIntByRiding) * this.agtRateByPendant);
         if (num2 < 0L)
         {
-            num2 = 2147483647L;
+            num2 = int.MaxValue;
         }
         return num2;
     }
     public long GetDef()
     {
-        long num = (long)((float)this.def[0] * (1f + this.defEffect_lala) * this.wolfPlusDefRate * this.defRateByArmor + (float)this.defenceModePlusDef + (float)this.defByArmor + (float)this.defIntByRiding);
+        long num = (long)(this.def[0] * (1f + this.defEffect_lala) * this.wolfPlusDefRate * this.defRateByArmor + this.defenceModePlusDef + this.defByArmor + this.defIntByRiding);
         if (num < 0L)
         {
-            num = 2147483647L;
+            num = int.MaxValue;
         }
         return num;
     }
@@ -3553,9 +3550,8 @@ public class DataSet : MonoBehaviour
         this.ChangeBGM("Spring_Mari", "BGM_Spring");
         this.ChangeBGM("Spring_Morell", "BGM_Spring");
         this.eileenGoal = this.GetSP();
-        string[] array = this.listBGM;
+        string[] array = new string[this.listBGM.Length + 6];
         int num = this.listBGM.Length;
-        array = new string[this.listBGM.Length + 6];
         for (int i = 0; i < this.listBGM.Length; i++)
         {
             array[i] = this.listBGM[i];
