@@ -145,22 +145,22 @@ public class DataSet : MonoBehaviour
     /// </summary>
     public string GetNowData()
     {
-        string text = string.Empty;
+        string lastEventName = string.Empty;
         if (this.lastEventObj)
         {
-            text = this.lastEventObj.name;
+            lastEventName = this.lastEventObj.name;
         }
         // When no diary name is set, the current story line number is used as the name.
         if (this.savedDiaryName.Length == 0)
         {
             this.savedDiaryName = this.nowStoryLine.ToString();
         }
-        string text2 = string.Empty;
+        string position = string.Empty;
         // Stores the live player position if there is one, otherwise the pending start point, as
         // "x,y,z" (field 51).
         if (this.playerObj)
         {
-            text2 = string.Concat(new object[]
+            position = string.Concat(new object[]
             {
                 this.playerObj.transform.position.x,
                 ",",
@@ -171,7 +171,7 @@ public class DataSet : MonoBehaviour
         }
         else
         {
-            text2 = string.Concat(new object[]
+            position = string.Concat(new object[]
             {
                 this.startPoint.x,
                 ",",
@@ -183,7 +183,7 @@ public class DataSet : MonoBehaviour
         // Fields 0 to 3 (days, diary name, whole-second play time, scene) come first so a slot
         // list can be shown from the front of the record. LoadData skips them and reads days, play
         // time and scene again at 45, 48 and 52.
-        string text3 = string.Concat(new object[]
+        string record = string.Concat(new object[]
         {
             this.days,
             "|",
@@ -265,7 +265,7 @@ public class DataSet : MonoBehaviour
             "|",
             this.triggerStaying,
             "|",
-            text,
+            lastEventName,
             "|",
             this.attackCount,
             "|",
@@ -287,7 +287,7 @@ public class DataSet : MonoBehaviour
             "|",
             this.startAngle,
             "|",
-            text2,
+            position,
             "|",
             this.nowSceneName,
             "|",
@@ -361,64 +361,64 @@ public class DataSet : MonoBehaviour
             "|",
             this.eileenGoal
         });
-        return text3;
+        return record;
     }
     /// <summary>
     /// MP cost for each magic-sword level. Level 5 costs all of the leader's current MP, and
     /// unknown levels cost 0.
     /// </summary>
-    public long GetMagicSwordMP(int num)
+    public long GetMagicSwordMP(int level)
     {
-        long num2 = 0L;
-        switch (num)
+        long cost = 0L;
+        switch (level)
         {
             case 1:
-                num2 = 40L;
+                cost = 40L;
                 break;
             case 2:
-                num2 = 30L;
+                cost = 30L;
                 break;
             case 3:
-                num2 = 50L;
+                cost = 50L;
                 break;
             case 4:
-                num2 = 70L;
+                cost = 70L;
                 break;
             case 5:
-                num2 = this.mp[0];
+                cost = this.mp[0];
                 break;
         }
-        return num2;
+        return cost;
     }
     /// <summary>
     /// HP cost of an attack level. From level 4 on, it grows with the leader's max HP. Example:
     /// level 4 with maxHp 1000 costs 16 + 20 = 36. Levels 0, 1 and unknown levels cost 0.
     /// </summary>
-    public long GetAttackHP(int num)
+    public long GetAttackHP(int level)
     {
-        long num2 = 0L;
-        switch (num)
+        long cost = 0L;
+        switch (level)
         {
             case 2:
-                num2 = 4L;
+                cost = 4L;
                 break;
             case 3:
-                num2 = 7L;
+                cost = 7L;
                 break;
             case 4:
-                num2 = 16L + (long)(this.maxHp[0] * 0.02f);
+                cost = 16L + (long)(this.maxHp[0] * 0.02f);
                 break;
             case 5:
-                num2 = 22L + (long)(this.maxHp[0] * 0.03f);
+                cost = 22L + (long)(this.maxHp[0] * 0.03f);
                 break;
             case 6:
-                num2 = 25L + (long)(this.maxHp[0] * 0.04f);
+                cost = 25L + (long)(this.maxHp[0] * 0.04f);
                 break;
             case 7:
-                num2 = 28L + (long)(this.maxHp[0] * 0.05f);
+                cost = 28L + (long)(this.maxHp[0] * 0.05f);
                 break;
         }
-        return num2;
+        return cost;
     }
     public string savedDiaryName;
     /// <summary>
@@ -426,10 +426,10 @@ public class DataSet : MonoBehaviour
     /// are read only when present, so records with fewer fields still load and keep the current
     /// values for what is missing.
     /// </summary>
-    public void LoadData(int num)
+    public void LoadData(int slot)
     {
-        string @string = PlayerPrefs.GetString("diary_" + num);
-        string[] array = @string.Split(new char[]
+        string record = PlayerPrefs.GetString("diary_" + slot);
+        string[] array = record.Split(new char[]
         {
             '|'
         });
@@ -491,11 +491,11 @@ public class DataSet : MonoBehaviour
         this.playTimes = float.Parse(array[48]);
         this.nowStoryLine = int.Parse(array[49]);
         this.startAngle = float.Parse(array[50]);
-        string[] array2 = array[51].Split(new char[]
+        string[] point = array[51].Split(new char[]
         {
             ','
         });
-        this.startPoint = new Vector3(float.Parse(array2[0]), float.Parse(array2[1]), float.Parse(array2[2]));
+        this.startPoint = new Vector3(float.Parse(point[0]), float.Parse(point[1]), float.Parse(point[2]));
         this.nowSceneName = array[52];
         this.warped = bool.Parse(array[53]);
         this.nowHome = bool.Parse(array[54]);
@@ -622,19 +622,19 @@ public class DataSet : MonoBehaviour
         // ",149" and adds the House_gallery music entry if it is missing.
         if (this.switchList[383] && !this.switchList[456])
         {
-            int num2 = 0;
+            int count = 0;
             for (int j = 0; j < this.storyList.Count; j++)
             {
                 if (this.storyList[j].Contains(",149"))
                 {
-                    num2++;
+                    count++;
                 }
             }
-            if (num2 > 1)
+            if (count > 1)
             {
-                // Removes the first match num2 - 1 times, so only the last of the duplicates
+                // Removes the first match count - 1 times, so only the last of the duplicates
                 // stays.
-                for (int k = 0; k < num2 - 1; k++)
+                for (int k = 0; k < count - 1; k++)
                 {
                     for (int l = 0; l < this.storyList.Count; l++)
                     {
@@ -659,19 +659,19 @@ public class DataSet : MonoBehaviour
                 }
                 if (!flag)
                 {
-                    string[] array3 = new string[this.listBGM.Length + 1];
+                    string[] newListBGM = new string[this.listBGM.Length + 1];
                     for (int n = 0; n < this.listBGM.Length + 1; n++)
                     {
                         if (n < this.listBGM.Length)
                         {
-                            array3[n] = this.listBGM[n];
+                            newListBGM[n] = this.listBGM[n];
                         }
                         else
                         {
-                            array3[n] = "House_gallery:BGM_Shubet";
+                            newListBGM[n] = "House_gallery:BGM_Shubet";
                         }
                     }
-                    this.listBGM = array3;
+                    this.listBGM = newListBGM;
                 }
             }
             this.switchList[456] = true;
@@ -742,10 +742,10 @@ public class DataSet : MonoBehaviour
         }
         else
         {
-            string @string = PlayerPrefs.GetString("eventNum");
-            if (!@string.Contains(s))
+            string eventNums = PlayerPrefs.GetString("eventNum");
+            if (!eventNums.Contains(s))
             {
-                PlayerPrefs.SetString("eventNum", @string + s);
+                PlayerPrefs.SetString("eventNum", eventNums + s);
             }
         }
     }
@@ -1107,23 +1107,23 @@ public class DataSet : MonoBehaviour
         {
             if (this.titleMode)
             {
-                GameObject gameObject = GameObject.Find("SystemManager");
-                if (gameObject != base.gameObject)
+                GameObject oldManager = GameObject.Find("SystemManager");
+                if (oldManager != base.gameObject)
                 {
-                    gameObject.name = "trash";
-                    DataSet component = gameObject.GetComponent<DataSet>();
-                    if (component.dc_dollName != null)
+                    oldManager.name = "trash";
+                    DataSet oldDataSet = oldManager.GetComponent<DataSet>();
+                    if (oldDataSet.dc_dollName != null)
                     {
-                        this.dc_dollName = component.dc_dollName;
-                        this.dc_enemyName = component.dc_enemyName;
-                        this.dc_infoText = component.dc_infoText;
-                        this.dc_itemName = component.dc_itemName;
-                        this.dc_magicName = component.dc_magicName;
-                        this.dc_nameList = component.dc_nameList;
-                        this.dc_story = component.dc_story;
-                        this.dc_talkList = component.dc_talkList;
+                        this.dc_dollName = oldDataSet.dc_dollName;
+                        this.dc_enemyName = oldDataSet.dc_enemyName;
+                        this.dc_infoText = oldDataSet.dc_infoText;
+                        this.dc_itemName = oldDataSet.dc_itemName;
+                        this.dc_magicName = oldDataSet.dc_magicName;
+                        this.dc_nameList = oldDataSet.dc_nameList;
+                        this.dc_story = oldDataSet.dc_story;
+                        this.dc_talkList = oldDataSet.dc_talkList;
                     }
-                    UnityEngine.Object.Destroy(gameObject);
+                    UnityEngine.Object.Destroy(oldManager);
                 }
                 base.gameObject.name = "SystemManager";
             }
@@ -1434,12 +1434,12 @@ public class DataSet : MonoBehaviour
     /// </summary>
     public long GetMagicPower(int slotNum)
     {
-        float num = 1f;
-        float num2 = 1f;
-        string[] array = new string[3];
+        float powerRate = 1f;
+        float costRate = 1f;
+        string[] parts = new string[3];
         if (slotNum != 4)
         {
-            array = this.magicSlot[slotNum].Split(new char[]
+            parts = this.magicSlot[slotNum].Split(new char[]
             {
                 ','
             });
@@ -1449,36 +1449,36 @@ public class DataSet : MonoBehaviour
                 {
                     if (slotNum == 2)
                     {
-                        num2 = 0.85f;
+                        costRate = 0.85f;
                     }
                 }
                 else
                 {
-                    num = 1.05f;
-                    num2 = 0.93f;
+                    powerRate = 1.05f;
+                    costRate = 0.93f;
                 }
             }
             else
             {
-                num = 1.1f;
+                powerRate = 1.1f;
             }
         }
         else
         {
-            array = this.centerSlot;
+            parts = this.centerSlot;
         }
-        float num3 = 0f;
-        float num4 = 1f;
-        float num5 = 1f;
-        float num6 = 1f;
-        float num7 = 0f;
-        float num8 = 0f;
+        float basePower = 0f;
+        float spRate = 1f;
+        float secondPower = 1f;
+        float thirdPower = 1f;
+        float baseMp = 0f;
+        float secondMp = 0f;
         string id = string.Empty;
         for (int i = 0; i < this.magicStats.Count; i++)
         {
             for (int j = 0; j < 3; j++)
             {
-                if (this.magicStats[i].ID == array[j].Split(new char[]
+                if (this.magicStats[i].ID == parts[j].Split(new char[]
                 {
                     '+'
                 })[0])
@@ -1489,13 +1489,13 @@ public class DataSet : MonoBehaviour
                         {
                             if (j == 2)
                             {
-                                num6 = float.Parse(this.magicStats[i].power);
+                                thirdPower = float.Parse(this.magicStats[i].power);
                             }
                         }
                         else
                         {
-                            num5 = float.Parse(this.magicStats[i].power);
-                            num8 = float.Parse(this.magicStats[i].needMp);
+                            secondPower = float.Parse(this.magicStats[i].power);
+                            secondMp = float.Parse(this.magicStats[i].needMp);
                         }
                     }
                     else
@@ -1503,27 +1503,27 @@ public class DataSet : MonoBehaviour
                         // The base part's power is "flat,spRate", so damage starts as flat + SP *
                         // spRate.
                         id = this.magicStats[i].ID;
-                        num3 = float.Parse(this.magicStats[i].power.Split(new char[]
+                        basePower = float.Parse(this.magicStats[i].power.Split(new char[]
                         {
                             ','
                         })[0]);
-                        num4 = float.Parse(this.magicStats[i].power.Split(new char[]
+                        spRate = float.Parse(this.magicStats[i].power.Split(new char[]
                         {
                             ','
                         })[1]);
-                        num7 = float.Parse(this.magicStats[i].needMp);
+                        baseMp = float.Parse(this.magicStats[i].needMp);
                     }
                     break;
                 }
             }
         }
-        float num9 = 1f;
+        float propRate = 1f;
         if (id.Contains("fire"))
         {
             this.bs.lastMagicProp = "fire";
             if (this.weaponFireDamageRate > 1f)
             {
-                num9 = 1.5f;
+                propRate = 1.5f;
             }
         }
         if (id.Contains("ice"))
@@ -1531,49 +1531,49 @@ public class DataSet : MonoBehaviour
             this.bs.lastMagicProp = "ice";
             if (this.weaponIceDamageRate > 1f)
             {
-                num9 = 1.6f;
+                propRate = 1.6f;
             }
         }
         if (id.Contains("thunder"))
         {
             this.bs.lastMagicProp = "thunder";
         }
-        float num10 = 1f;
+        float ringRate = 1f;
         if (this.levgatoRing)
         {
-            num10 = 1.4f;
+            ringRate = 1.4f;
         }
         // Example: flat 100, SP 200, rate 0.5, second part power 1.2, slot 0: (100 + 100) * 1.2 *
         // 1.1 = 264.
-        long num11 = (long)((num3 + this.GetSP() * num4) * num5 * num * num9 * num10);
-        long num12;
+        long power = (long)((basePower + this.GetSP() * spRate) * secondPower * powerRate * propRate * ringRate);
+        long needMp;
         if (id.Contains("thunder"))
         {
             // Thunder cost is scaled by thunderMagicMpRate but never exceeds the leader's max MP.
-            num12 = (long)((num7 + num8) * num6 * num2 * this.thunderMagicMpRate);
-            if (num12 > this.maxMp[0])
+            needMp = (long)((baseMp + secondMp) * thirdPower * costRate * this.thunderMagicMpRate);
+            if (needMp > this.maxMp[0])
             {
-                num12 = this.maxMp[0];
+                needMp = this.maxMp[0];
             }
         }
         else
         {
-            num12 = (long)((num7 + num8) * num6 * num2);
+            needMp = (long)((baseMp + secondMp) * thirdPower * costRate);
         }
         if (this.bs.battleStart && !id.Contains("recover"))
         {
-            this.bs.lastMagicDamage_sub = num11;
+            this.bs.lastMagicDamage_sub = power;
         }
         // A "7normal" spell adds four times the leader's current HP plus MP, after
         // lastMagicDamage_sub has been recorded.
         if (id.Contains("7normal"))
         {
-            num11 += (this.hp[0] + this.mp[0]) * 4L;
+            power += (this.hp[0] + this.mp[0]) * 4L;
         }
         // GetNeedMP returns this cached cost, so GetMagicPower must run first for the same slot.
-        this.nowMagicPower = num11;
-        this.nowNeedMp = num12;
-        return num11;
+        this.nowMagicPower = power;
+        this.nowNeedMp = needMp;
+        return power;
     }
     public long GetNeedMP(int slotNum)
     {
@@ -1774,9 +1774,9 @@ public class DataSet : MonoBehaviour
     {
         if (GameObject.Find("ResourceBridge"))
         {
-            GameObject gameObject = GameObject.Find("ResourceBridge").gameObject;
-            this.soundClips = gameObject.GetComponent<ResourceBridge>().soundList;
-            UnityEngine.Object.Destroy(gameObject);
+            GameObject bridge = GameObject.Find("ResourceBridge").gameObject;
+            this.soundClips = bridge.GetComponent<ResourceBridge>().soundList;
+            UnityEngine.Object.Destroy(bridge);
         }
         else
         {
@@ -1937,23 +1937,23 @@ public class DataSet : MonoBehaviour
         this.itemNameInfo = ItemNameIO.Read(Application.dataPath + "/Resources/XML/itemNameXML_" + this.language + ".xml");
         for (int i = 0; i < infoXML.Count; i++)
         {
-            string text2 = infoXML[i].infoText.Replace("^n", "\n");
-            if (text2.Contains("#") && text2.Contains("$"))
+            string text = infoXML[i].infoText.Replace("^n", "\n");
+            if (text.Contains("#") && text.Contains("$"))
             {
                 // Replaces one "#id$" marker with the item's localized name. Example: "#herb$"
                 // becomes the name of item "herb". Only the first marker in a line is replaced.
-                string text3 = text2.Substring(text2.IndexOf("#"), text2.IndexOf("$") - text2.IndexOf("#")) + "$";
-                string b = text3.Substring(1, text3.Length - 2);
+                string marker = text.Substring(text.IndexOf("#"), text.IndexOf("$") - text.IndexOf("#")) + "$";
+                string itemID = marker.Substring(1, marker.Length - 2);
                 for (int j = 0; j < this.itemNameInfo.Count; j++)
                 {
-                    if (this.itemNameInfo[j].id == b)
+                    if (this.itemNameInfo[j].id == itemID)
                     {
-                        text2 = text2.Replace(text3, this.itemNameInfo[j].name);
+                        text = text.Replace(marker, this.itemNameInfo[j].name);
                         break;
                     }
                 }
             }
-            this.infoText.Add(text2);
+            this.infoText.Add(text);
             this.infoTextID.Add(int.Parse(infoXML[i].infoTextID));
         }
         List<RecTalk> talkList = TalkIO.Read(Application.dataPath + "/Resources/XML/talkListXML_" + this.language + ".xml");
@@ -1961,21 +1961,21 @@ public class DataSet : MonoBehaviour
         this.talkList_id.Clear();
         for (int k = 0; k < talkList.Count; k++)
         {
-            string text4 = talkList[k].talkText.Replace("^n", "\n");
-            if (text4.Contains("#") && text4.Contains("$"))
+            string text = talkList[k].talkText.Replace("^n", "\n");
+            if (text.Contains("#") && text.Contains("$"))
             {
-                string text5 = text4.Substring(text4.IndexOf("#"), text4.IndexOf("$") - text4.IndexOf("#")) + "$";
-                string b2 = text5.Substring(1, text5.Length - 2);
+                string marker = text.Substring(text.IndexOf("#"), text.IndexOf("$") - text.IndexOf("#")) + "$";
+                string itemID = marker.Substring(1, marker.Length - 2);
                 for (int l = 0; l < this.itemNameInfo.Count; l++)
                 {
-                    if (this.itemNameInfo[l].id == b2)
+                    if (this.itemNameInfo[l].id == itemID)
                     {
-                        text4 = text4.Replace(text5, this.itemNameInfo[l].name);
+                        text = text.Replace(marker, this.itemNameInfo[l].name);
                         break;
                     }
                 }
             }
-            this.talkList_text.Add(text4);
+            this.talkList_text.Add(text);
             this.talkList_id.Add(int.Parse(talkList[k].talkID));
         }
         this.enemyStats = EnemyIO.Read(Application.dataPath + "/Resources/XML/enemyInfoXML.xml");
@@ -2185,8 +2185,8 @@ public class DataSet : MonoBehaviour
         if (this.CountItem("cloth") < 30)
         {
             this.AddItem("cloth", num);
-            int num2 = this.CountItem("cloth");
-            if (num2 > 30)
+            int clothCount = this.CountItem("cloth");
+            if (clothCount > 30)
             {
                 for (int i = 0; i < this.myItemList.Count; i++)
                 {
@@ -2246,14 +2246,14 @@ public class DataSet : MonoBehaviour
     }
     public void AddIllustList(string s)
     {
-        string @string = PlayerPrefs.GetString("illust");
-        if (@string.Length == 0)
+        string illusts = PlayerPrefs.GetString("illust");
+        if (illusts.Length == 0)
         {
             PlayerPrefs.SetString("illust", s);
         }
         else
         {
-            string[] array = @string.Split(new char[]
+            string[] array = illusts.Split(new char[]
             {
                 ','
             });
@@ -2268,7 +2268,7 @@ public class DataSet : MonoBehaviour
             }
             if (!flag)
             {
-                PlayerPrefs.SetString("illust", @string + "," + s);
+                PlayerPrefs.SetString("illust", illusts + "," + s);
             }
         }
     }
@@ -2335,35 +2335,35 @@ public class DataSet : MonoBehaviour
     public void SetPlayerObjBasic()
     {
         this.playerObj.AddComponent<NavMeshAgent>();
-        NavMeshAgent component = this.playerObj.GetComponent<NavMeshAgent>();
-        component.speed = this.GetWalkSpeed();
-        component.angularSpeed = 3000f;
-        component.acceleration = 900f;
-        component.height = 170f;
+        NavMeshAgent agent = this.playerObj.GetComponent<NavMeshAgent>();
+        agent.speed = this.GetWalkSpeed();
+        agent.angularSpeed = 3000f;
+        agent.acceleration = 900f;
+        agent.height = 170f;
         this.playerObj.AddComponent<CapsuleCollider>();
-        CapsuleCollider component2 = this.playerObj.GetComponent<CapsuleCollider>();
-        component2.radius = 30f;
-        component2.height = 170f;
-        component2.center = new Vector3(0f, 80f, 0f);
+        CapsuleCollider capsule = this.playerObj.GetComponent<CapsuleCollider>();
+        capsule.radius = 30f;
+        capsule.height = 170f;
+        capsule.center = new Vector3(0f, 80f, 0f);
         this.playerObj.AddComponent<Obj_basic>();
-        Obj_basic component3 = this.playerObj.GetComponent<Obj_basic>();
-        component3.attackEffect = "attackEffect";
-        component3.attackShakeTime = 0.5f;
-        component3.attackSound = "attack_1";
-        component3.attackStopDistance = 2f;
-        component3.endTimingAfterAttack = 1f;
+        Obj_basic objBasic = this.playerObj.GetComponent<Obj_basic>();
+        objBasic.attackEffect = "attackEffect";
+        objBasic.attackShakeTime = 0.5f;
+        objBasic.attackSound = "attack_1";
+        objBasic.attackStopDistance = 2f;
+        objBasic.endTimingAfterAttack = 1f;
         this.playerObj.GetComponent<Player>().SetStart();
-        component3.attackPoint = this.playerObj.GetComponent<Player>().head;
+        objBasic.attackPoint = this.playerObj.GetComponent<Player>().head;
         if (!this.switchList[1] || this.switchList[276])
         {
             UnityEngine.Object.Destroy(this.playerObj.GetComponent<Player>().head.transform.Find("failureObj").gameObject);
         }
         this.members.Add(this.playerObj);
-        GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("eventChecker") as GameObject, this.playerObj.transform.position + this.playerObj.transform.forward, Quaternion.identity);
-        gameObject.transform.SetParent(this.playerObj.transform);
-        gameObject.name = "eventChecker";
-        gameObject.transform.localPosition = new Vector3(3.96f, 0f, 45.46f);
-        gameObject.transform.localScale = new Vector3(45.46f, 45.46f, 45.46f);
+        GameObject eventChecker = UnityEngine.Object.Instantiate(Resources.Load("eventChecker") as GameObject, this.playerObj.transform.position + this.playerObj.transform.forward, Quaternion.identity);
+        eventChecker.transform.SetParent(this.playerObj.transform);
+        eventChecker.name = "eventChecker";
+        eventChecker.transform.localPosition = new Vector3(3.96f, 0f, 45.46f);
+        eventChecker.transform.localScale = new Vector3(45.46f, 45.46f, 45.46f);
     }
     public bool CheckMap(string mapName)
     {
@@ -2430,8 +2430,8 @@ public class DataSet : MonoBehaviour
         {
             if (!this.nowHome)
             {
-                GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Map/miniMap") as GameObject, new Vector3(0f, 0f, 0f), Quaternion.identity);
-                gameObject.name = "miniMap";
+                GameObject miniMap = UnityEngine.Object.Instantiate(Resources.Load("Map/miniMap") as GameObject, new Vector3(0f, 0f, 0f), Quaternion.identity);
+                miniMap.name = "miniMap";
             }
             if (this.playerObj == null)
             {
@@ -2480,20 +2480,20 @@ public class DataSet : MonoBehaviour
             this.playerObj.AddComponent<Player>();
             if (!this.nowHome)
             {
-                GameObject gameObject2 = UnityEngine.Object.Instantiate(Resources.Load("Map/miniMapCamera") as GameObject, this.playerObj.transform.position + new Vector3(0f, 50f, 0f), Quaternion.Euler(90f, 0f, 0f));
-                this.playerObj.GetComponent<Player>().miniMapPoint = gameObject2.transform.Find("icon").transform;
+                GameObject miniMapCamera = UnityEngine.Object.Instantiate(Resources.Load("Map/miniMapCamera") as GameObject, this.playerObj.transform.position + new Vector3(0f, 50f, 0f), Quaternion.Euler(90f, 0f, 0f));
+                this.playerObj.GetComponent<Player>().miniMapPoint = miniMapCamera.transform.Find("icon").transform;
                 this.playerObj.GetComponent<Player>().miniMapPoint.transform.SetParent(null);
-                gameObject2.transform.rotation = Quaternion.Euler(90f, 0f, 27f);
-                gameObject2.name = "miniMapCamera";
-                this.playerObj.GetComponent<Player>().miniMapCamera = gameObject2.transform;
+                miniMapCamera.transform.rotation = Quaternion.Euler(90f, 0f, 27f);
+                miniMapCamera.name = "miniMapCamera";
+                this.playerObj.GetComponent<Player>().miniMapCamera = miniMapCamera.transform;
             }
             if (!GameObject.Find("mainCamera"))
             {
-                GameObject gameObject3 = UnityEngine.Object.Instantiate(Resources.Load("Map/mainCamera") as GameObject, this.playerObj.transform.position + this.cameraBasicPosition, Quaternion.Euler(30.79f, -25.93f, 0.3f));
-                gameObject3.name = "mainCamera";
-                gameObject3.transform.Find("camera").GetComponent<Camera>().fieldOfView = view;
-                gameObject3.transform.Find("camera").GetComponent<Camera>().backgroundColor = cameraColor;
-                gameObject3.transform.Find("camera").GetComponent<Camera>().enabled = false;
+                GameObject mainCamera = UnityEngine.Object.Instantiate(Resources.Load("Map/mainCamera") as GameObject, this.playerObj.transform.position + this.cameraBasicPosition, Quaternion.Euler(30.79f, -25.93f, 0.3f));
+                mainCamera.name = "mainCamera";
+                mainCamera.transform.Find("camera").GetComponent<Camera>().fieldOfView = view;
+                mainCamera.transform.Find("camera").GetComponent<Camera>().backgroundColor = cameraColor;
+                mainCamera.transform.Find("camera").GetComponent<Camera>().enabled = false;
             }
         }
         this.ui.SetStart();
@@ -2571,9 +2571,9 @@ public class DataSet : MonoBehaviour
                 {
                     name = "adrian4";
                 }
-                GameObject gameObject4 = UnityEngine.Object.Instantiate(Resources.Load("Character/" + name) as GameObject, this.playerObj.transform.position - this.playerObj.transform.forward * 3f * j, this.playerObj.transform.rotation);
-                gameObject4.name = this.memberNames[j];
-                this.members.Add(gameObject4);
+                GameObject member = UnityEngine.Object.Instantiate(Resources.Load("Character/" + name) as GameObject, this.playerObj.transform.position - this.playerObj.transform.forward * 3f * j, this.playerObj.transform.rotation);
+                member.name = this.memberNames[j];
+                this.members.Add(member);
             }
         }
         this.triggerStaying = false;
@@ -2585,7 +2585,7 @@ public class DataSet : MonoBehaviour
             base.Invoke("CheckAutoSave", 0.3f);
         }
         base.Invoke("SetDataSettingOK", 0.2f);
-        SceneStarter component = GameObject.Find("Canvas").GetComponent<SceneStarter>();
+        SceneStarter starter = GameObject.Find("Canvas").GetComponent<SceneStarter>();
         if (!this.titleMode)
         {
             if (this.nowHome)
@@ -2594,7 +2594,7 @@ public class DataSet : MonoBehaviour
                 this.ridingMode = false;
                 this.ridingDollName = string.Empty;
             }
-            else if (!component.hideRidingDoll)
+            else if (!starter.hideRidingDoll)
             {
                 this.playerObj.GetComponent<Player>().SetRidingDoll(false);
             }
@@ -2663,22 +2663,22 @@ public class DataSet : MonoBehaviour
     {
         for (int i = 0; i < count; i++)
         {
-            int num = 0;
+            int next = 0;
             for (int j = 0; j < this.magicList.Count; j++)
             {
                 if (this.magicList[j].Contains(id) && this.magicList[j].Contains("+"))
                 {
-                    int num2 = int.Parse(this.magicList[j].Split(new char[]
+                    int candidate = int.Parse(this.magicList[j].Split(new char[]
                     {
                         '+'
                     })[1]) + 1;
-                    if (num2 > num)
+                    if (candidate > next)
                     {
-                        num = num2;
+                        next = candidate;
                     }
                 }
             }
-            this.magicList.Add(id + "+" + num.ToString());
+            this.magicList.Add(id + "+" + next.ToString());
         }
     }
     /// <summary>
@@ -2739,8 +2739,8 @@ public class DataSet : MonoBehaviour
     }
     public long GetAverage()
     {
-        float num = this.maxHp[0] + this.maxMp[0] + this.sp[0] + this.str[0] + this.agt[0] + this.def[0];
-        return (long)(num / 6f);
+        float sum = this.maxHp[0] + this.maxMp[0] + this.sp[0] + this.str[0] + this.agt[0] + this.def[0];
+        return (long)(sum / 6f);
     }
     public string GetItemImageNameByID(string targetID)
     {
@@ -2774,16 +2774,16 @@ public class DataSet : MonoBehaviour
                 }
             }
         }
-        float num2 = float.Parse(this.itemInfo[num].power);
-        if (num2 < 0f)
+        float power = float.Parse(this.itemInfo[num].power);
+        if (power < 0f)
         {
-            num2 = -num2;
+            power = -power;
         }
-        else if (num2 < 1f)
+        else if (power < 1f)
         {
-            num2 *= 100f;
+            power *= 100f;
         }
-        text = text.Replace("#power", num2.ToString());
+        text = text.Replace("#power", power.ToString());
         return text;
     }
     /// <summary>
@@ -2813,16 +2813,16 @@ public class DataSet : MonoBehaviour
                 }
             }
         }
-        float num2 = float.Parse(this.itemInfo[num].power);
-        if (num2 < 0f)
+        float power = float.Parse(this.itemInfo[num].power);
+        if (power < 0f)
         {
-            num2 = -num2;
+            power = -power;
         }
-        else if (num2 < 1f)
+        else if (power < 1f)
         {
-            num2 *= 100f;
+            power *= 100f;
         }
-        text = text.Replace("#power", num2.ToString());
+        text = text.Replace("#power", power.ToString());
         return text;
     }
     public string GetItemExplainWithName(string ids)
@@ -2849,16 +2849,16 @@ public class DataSet : MonoBehaviour
                 }
             }
         }
-        float num2 = float.Parse(this.itemInfo[num].power);
-        if (num2 < 0f)
+        float power = float.Parse(this.itemInfo[num].power);
+        if (power < 0f)
         {
-            num2 = -num2;
+            power = -power;
         }
-        else if (num2 < 1f)
+        else if (power < 1f)
         {
-            num2 *= 100f;
+            power *= 100f;
         }
-        text = text.Replace("#power", num2.ToString());
+        text = text.Replace("#power", power.ToString());
         return this.itemNameInfo[num].name + "\n\n" + text;
     }
     public string GetItemExplainWithArea(int num)
@@ -2876,16 +2876,16 @@ public class DataSet : MonoBehaviour
                 }
             }
         }
-        float num2 = float.Parse(this.itemInfo[num].power);
-        if (num2 < 0f)
+        float power = float.Parse(this.itemInfo[num].power);
+        if (power < 0f)
         {
-            num2 = -num2;
+            power = -power;
         }
-        else if (num2 < 1f)
+        else if (power < 1f)
         {
-            num2 *= 100f;
+            power *= 100f;
         }
-        text = text.Replace("#power", num2.ToString());
+        text = text.Replace("#power", power.ToString());
         if (this.itemInfo[num].area.Length > 0 && this.itemInfo[num].area != "none")
         {
             string[] array = this.itemInfo[num].area.Split(new char[]
@@ -3068,44 +3068,44 @@ public class DataSet : MonoBehaviour
     /// </summary>
     private void RemoveItem(string s)
     {
-        string[] array = s.Split(new char[]
+        string[] parts = s.Split(new char[]
         {
             ','
         });
-        string b = array[0];
-        int num = int.Parse(array[1]);
-        int num2 = 0;
+        string id = parts[0];
+        int count = int.Parse(parts[1]);
+        int stock = 0;
         for (int i = 0; i < this.myItemList.Count; i++)
         {
             if (this.myItemList[i].Split(new char[]
             {
                 '+'
-            })[0] == b)
+            })[0] == id)
             {
-                string[] array2 = this.myItemList[i].Split(new char[]
+                string[] itemParts = this.myItemList[i].Split(new char[]
                 {
                     '+'
                 });
-                if (array2.Length > 1)
+                if (itemParts.Length > 1)
                 {
-                    num2 = int.Parse(array2[1]);
-                    int num3 = num2 - num;
-                    if (num3 <= 0)
+                    stock = int.Parse(itemParts[1]);
+                    int left = stock - count;
+                    if (left <= 0)
                     {
                         this.myItemList.Remove(this.myItemList[i]);
                     }
-                    else if (num3 == 1)
+                    else if (left == 1)
                     {
-                        this.myItemList[i] = b;
+                        this.myItemList[i] = id;
                     }
                     else
                     {
-                        this.myItemList[i] = b + "+" + num3;
+                        this.myItemList[i] = id + "+" + left;
                     }
                 }
                 else
                 {
-                    num2 = 1;
+                    stock = 1;
                     this.myItemList.Remove(this.myItemList[i]);
                 }
                 break;
@@ -3114,7 +3114,7 @@ public class DataSet : MonoBehaviour
     }
     public int RemoveItem(string id, int count)
     {
-        int num = 0;
+        int stock = 0;
         for (int i = 0; i < this.myItemList.Count; i++)
         {
             if (this.myItemList[i].Split(new char[]
@@ -3128,31 +3128,31 @@ public class DataSet : MonoBehaviour
                 });
                 if (array.Length > 1)
                 {
-                    num = int.Parse(array[1]);
-                    int num2 = num - count;
-                    if (num2 <= 0)
+                    stock = int.Parse(array[1]);
+                    int left = stock - count;
+                    if (left <= 0)
                     {
                         this.myItemList.Remove(this.myItemList[i]);
                     }
-                    else if (num2 == 1)
+                    else if (left == 1)
                     {
                         this.myItemList[i] = id;
                     }
                     else
                     {
-                        this.myItemList[i] = id + "+" + num2;
+                        this.myItemList[i] = id + "+" + left;
                     }
                 }
                 else
                 {
-                    num = 1;
+                    stock = 1;
                     this.myItemList.Remove(this.myItemList[i]);
                 }
                 break;
             }
         }
         // Returns the stock minus count; a negative result means there were too few.
-        return num - count;
+        return stock - count;
     }
     public int GetMagicNum(string id)
     {
@@ -3179,13 +3179,13 @@ public class DataSet : MonoBehaviour
     /// </summary>
     public long GetSP()
     {
-        long num = (long)(this.sp[0] + (this.spPointByItem_rate + this.spEffect_lala));
-        long num2 = (long)(num * this.spEffect_weapon * this.CheckFirePendant());
-        if (num2 < 0L)
+        long baseSP = (long)(this.sp[0] + (this.spPointByItem_rate + this.spEffect_lala));
+        long result = (long)(baseSP * this.spEffect_weapon * this.CheckFirePendant());
+        if (result < 0L)
         {
-            num2 = int.MaxValue;
+            result = int.MaxValue;
         }
-        return num2;
+        return result;
     }
     private void PlusAcientDragonKingAttackCount()
     {
@@ -3205,41 +3205,41 @@ public class DataSet : MonoBehaviour
     }
     public long GetSTR()
     {
-        float num = 0f;
+        float baseSTR = 0f;
         if (this.strEffect_weapon < 0f)
         {
-            num = this.strPoint_weapon + this.str[0] * (1f + this.strEffect_lala) + this.strPointByItem_rate - this.strEffect_weapon;
+            baseSTR = this.strPoint_weapon + this.str[0] * (1f + this.strEffect_lala) + this.strPointByItem_rate - this.strEffect_weapon;
         }
         else
         {
-            num = (this.strPoint_weapon + this.str[0] * (1f + this.strEffect_lala) + this.strPointByItem_rate) * (this.strEffect_weapon + this.strEffect_weapon_plusRate);
+            baseSTR = (this.strPoint_weapon + this.str[0] * (1f + this.strEffect_lala) + this.strPointByItem_rate) * (this.strEffect_weapon + this.strEffect_weapon_plusRate);
         }
         // Each attack adds 0.6%. Example: base 200 with 10 attacks gives 200 + 12 = 212 before the
         // other rates.
-        long num2 = (long)((num + (long)(0.006f * this.attackCount * num)) * this.wolfPlusStrRate * this.CheckFirePendant());
-        if (num2 < 0L)
+        long result = (long)((baseSTR + (long)(0.006f * this.attackCount * baseSTR)) * this.wolfPlusStrRate * this.CheckFirePendant());
+        if (result < 0L)
         {
-            num2 = int.MaxValue;
+            result = int.MaxValue;
         }
-        return num2;
+        return result;
     }
-    public long GetAgt(int num)
+    public long GetAgt(int memberNum)
     {
-        long num2 = (long)((this.agt[num] * (1f + this.agtEffect_lala) * this.wolfPlusAgtRate * this.weaponAgtRate + this.agtIntByPendant + this.agtIntByRiding) * this.agtRateByPendant);
-        if (num2 < 0L)
+        long result = (long)((this.agt[memberNum] * (1f + this.agtEffect_lala) * this.wolfPlusAgtRate * this.weaponAgtRate + this.agtIntByPendant + this.agtIntByRiding) * this.agtRateByPendant);
+        if (result < 0L)
         {
-            num2 = int.MaxValue;
+            result = int.MaxValue;
         }
-        return num2;
+        return result;
     }
     public long GetDef()
     {
-        long num = (long)(this.def[0] * (1f + this.defEffect_lala) * this.wolfPlusDefRate * this.defRateByArmor + this.defenceModePlusDef + this.defByArmor + this.defIntByRiding);
-        if (num < 0L)
+        long result = (long)(this.def[0] * (1f + this.defEffect_lala) * this.wolfPlusDefRate * this.defRateByArmor + this.defenceModePlusDef + this.defByArmor + this.defIntByRiding);
+        if (result < 0L)
         {
-            num = int.MaxValue;
+            result = int.MaxValue;
         }
-        return num;
+        return result;
     }
     public void AddEnemyInfo(string enemyID)
     {
@@ -3425,12 +3425,12 @@ public class DataSet : MonoBehaviour
         {
             array = new string[0];
         }
-        bool[] array2 = new bool[array.Length];
+        bool[] result = new bool[array.Length];
         for (int i = 0; i < array.Length; i++)
         {
-            array2[i] = bool.Parse(array[i]);
+            result[i] = bool.Parse(array[i]);
         }
-        return array2;
+        return result;
     }
     private float[] ParseArrayToFloat(string tString)
     {
@@ -3442,12 +3442,12 @@ public class DataSet : MonoBehaviour
         {
             array = new string[0];
         }
-        float[] array2 = new float[array.Length];
+        float[] result = new float[array.Length];
         for (int i = 0; i < array.Length; i++)
         {
-            array2[i] = float.Parse(array[i]);
+            result[i] = float.Parse(array[i]);
         }
-        return array2;
+        return result;
     }
     private int[] ParseArrayToInt(string tString)
     {
@@ -3459,12 +3459,12 @@ public class DataSet : MonoBehaviour
         {
             array = new string[0];
         }
-        int[] array2 = new int[array.Length];
+        int[] result = new int[array.Length];
         for (int i = 0; i < array.Length; i++)
         {
-            array2[i] = int.Parse(array[i]);
+            result[i] = int.Parse(array[i]);
         }
-        return array2;
+        return result;
     }
     public List<string> ParseToStringList(string tString)
     {
