@@ -433,14 +433,14 @@ public class DataSet : MonoBehaviour
         {
             '|'
         });
-        this.hp = this.ParseToIntLists(array[4]);
-        this.maxHp = this.ParseToIntLists(array[5]);
-        this.mp = this.ParseToIntLists(array[6]);
-        this.maxMp = this.ParseToIntLists(array[7]);
-        this.sp = this.ParseToIntLists(array[8]);
-        this.str = this.ParseToIntLists(array[9]);
-        this.agt = this.ParseToIntLists(array[10]);
-        this.def = this.ParseToIntLists(array[11]);
+        this.hp = this.ParseToLongList(array[4]);
+        this.maxHp = this.ParseToLongList(array[5]);
+        this.mp = this.ParseToLongList(array[6]);
+        this.maxMp = this.ParseToLongList(array[7]);
+        this.sp = this.ParseToLongList(array[8]);
+        this.str = this.ParseToLongList(array[9]);
+        this.agt = this.ParseToLongList(array[10]);
+        this.def = this.ParseToLongList(array[11]);
         this.actPattern = this.ParseToStringList(array[12]);
         this.magicProp = this.ParseArrayToInt(array[13]);
         // Magic slots keep their inner ',' parts, so only '$' separates the three slots.
@@ -1170,13 +1170,13 @@ public class DataSet : MonoBehaviour
     public void BGMVolumeDown(float fadeTime)
     {
         this.volumeDownFadeTime = fadeTime;
-        this.sonVolumeDownFadeTime = fadeTime;
+        this.volumeDownTimeLeft = fadeTime;
         this.nowBGM = string.Empty;
         this.volumeDown = true;
     }
     public bool volumeDown;
     private float volumeDownFadeTime;
-    private float sonVolumeDownFadeTime;
+    private float volumeDownTimeLeft;
     public EventLoader lastEvent;
     private void EndGame()
     {
@@ -1199,10 +1199,10 @@ public class DataSet : MonoBehaviour
         {
             // Volume falls linearly from 1 to 0 over the fade time. Example: with a 3 s fade and
             // 1.5 s left, the volume is 0.5.
-            if (this.sonVolumeDownFadeTime > 0f)
+            if (this.volumeDownTimeLeft > 0f)
             {
-                this.sonVolumeDownFadeTime -= Time.deltaTime;
-                this.myBGM.volume = this.sonVolumeDownFadeTime / this.volumeDownFadeTime;
+                this.volumeDownTimeLeft -= Time.deltaTime;
+                this.myBGM.volume = this.volumeDownTimeLeft / this.volumeDownFadeTime;
             }
             else
             {
@@ -1645,7 +1645,7 @@ public class DataSet : MonoBehaviour
         if (s == "StopBGM")
         {
             this.nowBGM = string.Empty;
-            this.sonVolumeDownFadeTime = 3f;
+            this.volumeDownTimeLeft = 3f;
             this.volumeDownFadeTime = 3f;
             this.volumeDown = true;
         }
@@ -3504,7 +3504,7 @@ public class DataSet : MonoBehaviour
         return new List<int>(from str in array
                              select int.Parse(str));
     }
-    private List<long> ParseToIntLists(string tString)
+    private List<long> ParseToLongList(string tString)
     {
         string[] array = tString.Split(new char[]
         {
